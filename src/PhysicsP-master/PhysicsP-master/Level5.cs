@@ -1,0 +1,64 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+namespace AkimboPaddles
+{
+    class Level5 : Level
+    {
+        public override void startScript()
+        {
+            empty = false;
+            totalballs = 6;
+            completionballs = 4;
+            blows = 0;
+            completionblows = 4;
+            masteryblows = 6;
+            activeballs = totalballs;
+            complete = false;
+            failed = false;
+            TIME = 0;
+        }
+        public override float runScript(GameTime gameTime, Ball[] BALL, PaddleLeft LEFT, PaddleRight RIGHT, float counterDisplay)
+        {
+            //define level properties
+            level = 5;
+            BALL[0].resetTexture(3);
+            BALL[1].resetTexture(0);
+            BALL[2].resetTexture(1);
+            BALL[3].resetTexture(3);
+            BALL[4].resetTexture(0);
+            BALL[5].resetTexture(1);
+            theme = 2;
+            gamemode = 2;
+            //advance and increment TIMER
+            TIME += gameTime.ElapsedGameTime.Milliseconds;
+            //create balls
+
+            insertBall(BALL[0], new Vector2(250, 100), 1500);
+            insertBall(BALL[1], new Vector2(300, 50), 2000);
+            insertBall(BALL[2], new Vector2(500, 150), 2500);
+            insertBall(BALL[3], new Vector2(200, 150), 3500);
+            insertBall(BALL[4], new Vector2(300, 50), 5500);
+            insertBall(BALL[5], new Vector2(470, 250), 7500);
+
+
+            //finish
+            int i;
+            int counter = 0;
+            for (i = 0; i < totalballs; i++)
+            {
+                if (BALL[i].hasBeenPlaced())
+                    counter++;
+            }
+            if (counter >= totalballs)
+            {
+                empty = true;
+            }
+            if (blows >= masteryblows||(activeballs<2&&empty))
+            {
+                complete = true;
+                TIME = 0;
+            }
+            return (float)blows;
+        }
+    }
+}
