@@ -97,6 +97,8 @@ namespace AkimboPaddles
         public Game1()
         {
             graphics = new GraphicsDeviceManager(this);
+            graphics.PreferredBackBufferWidth = 800;
+            graphics.PreferredBackBufferHeight = 600;
             Content.RootDirectory = "Content";
             
             //Guide
@@ -1673,7 +1675,7 @@ namespace AkimboPaddles
 
             if (gamestate > 9 && gamestate < 50)
             {
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                 base.Draw(gameTime);
 
                 spriteBatch.Draw(bumper, new Rectangle(0, 0, graphics.GraphicsDevice.Viewport.Width, graphics.GraphicsDevice.Viewport.Height), Color.White);

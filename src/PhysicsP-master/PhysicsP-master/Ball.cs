@@ -291,7 +291,7 @@ namespace AkimboPaddles
                 texture,
                 position,
                 spriteRectangle,
-                Microsoft.Xna.Framework.Graphics.Color.White,
+                Color.White,
                 theta,
                 new Vector2(WIDTH / 2 - 1, HEIGHT / 2 - 1),
                 .5f,
