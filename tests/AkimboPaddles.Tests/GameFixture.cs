@@ -71,7 +71,9 @@ namespace AkimboPaddles.Tests
                     total += frame;
                     GameTime time = new GameTime(total, frame);
                     Call("Update", time);
+                    Call("BeginDraw");
                     Call("Draw", time);
+                    Call("EndDraw");
                 }
             });
         }
@@ -99,6 +101,13 @@ namespace AkimboPaddles.Tests
         {
             if (down && !keys.Contains(key)) keys.Add(key);
             if (!down) keys.Remove(key);
+        }
+
+        // hands the game's input methods a gamepad whose button or sticks were just pressed
+        public void Pad(Buttons button, Vector2 leftStick = default(Vector2), Vector2 rightStick = default(Vector2))
+        {
+            Set("LASTPAD", new GamePadState());
+            Set("PAD", new GamePadState(leftStick, rightStick, 0, 0, button));
         }
 
         public object Call(string method, params object[] args)
@@ -141,6 +150,17 @@ namespace AkimboPaddles.Tests
         public void MainMenu()
         {
             keys.Clear();
+            Set("Xbox", false);
+            if (State != 0 && State != 1)
+            {
+                // a test that failed midway left the game elsewhere
+                foreach (Ball ball in Get<Ball[]>("BALL")) ball.remove();
+                if (Level != null) Level.resetScript();
+                Set("paused", false);
+                Set("pauseState", 0);
+                Set("levelChoosing", false);
+                Set("gamestate", 1);
+            }
             Step();
             if (State == 0) Press(Keys.Enter);
             Assert.Equal(1, State);
@@ -154,6 +174,7 @@ namespace AkimboPaddles.Tests
             Press(Keys.Enter);
             for (int i = 1; i < entry; i++) Press(Keys.Down);
             Press(Keys.Enter);
+            if (State == 9) Press(Keys.Up, Keys.Up, Keys.Up, Keys.Left, Keys.Left, Keys.Left, Keys.Left, Keys.Left);
         }
 
         // plays the current level with both paddles turned toward the ball that falls closest to them
