@@ -19,8 +19,8 @@ namespace AkimboPaddles.Tests
     }
 
     // One Game1 for the whole run, owned by one thread, since its GL context and OpenAL allow
-    // only one game a process. Keys go through MonoGame's own keyboard list, and Update and Draw
-    // are stepped at 60 frames a second, as the game's loop would.
+    // only one game a process. Keys go through MonoGame's own keyboard list, and each frame runs
+    // Update, BeginDraw, Draw and EndDraw at 60 frames a second, as Game.Tick would.
     public sealed class GameFixture
     {
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;

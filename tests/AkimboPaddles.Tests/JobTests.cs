@@ -23,14 +23,17 @@ namespace AkimboPaddles.Tests
         {
             Assert.Equal(800, g.Game.GraphicsDevice.Viewport.Width);
             Assert.Equal(600, g.Game.GraphicsDevice.Viewport.Height);
-            if (g.State == 0)
-            {
-                Assert.NotEqual(SoundState.Playing, g.Get<SoundEffectInstance>("blackwings").State);
-                g.Press(Keys.Enter);
-                Assert.Equal(1, g.State);
-            }
             g.MainMenu();
-            Assert.Equal(SoundState.Playing, g.Get<SoundEffectInstance>("blackwings").State);
+
+            // back on the title, as the program starts, with no music yet
+            SoundEffectInstance music = g.Get<SoundEffectInstance>("blackwings");
+            music.Stop();
+            g.Set("gamestate", 0);
+            g.Step();
+            Assert.Equal(0, g.State);
+            g.Press(Keys.Enter);
+            Assert.Equal(1, g.State);
+            Assert.Equal(SoundState.Playing, music.State);
         }
 
         [Fact]
