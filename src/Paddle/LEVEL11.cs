@@ -33,7 +33,7 @@ namespace AkimboPaddles
             insertBall(BALL[4], new Vector2(300, 50), 2500);
             insertBall(BALL[5], new Vector2(500, 250), 3000);
             insertBall(BALL[6], new Vector2(200, 100), 3500);
-            insertBall(BALL[7], new Vector2(400, 50), 4000);
+            insertBall(BALL[7], new Vector2(460, 50), 4000);
             insertBall(BALL[8], new Vector2(300, 150), 4400);
             insertBall(BALL[9], new Vector2(500, 150), 4800);
             insertBall(BALL[10], new Vector2(150, 100), 5200);
