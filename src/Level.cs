@@ -98,7 +98,7 @@ namespace AkimboPaddles
                     realnum += 1;
                 }
             }
-            return activeballs;
+            return realnum;
         }
 
         public void end()

@@ -222,6 +222,7 @@ namespace AkimboPaddles.Tests
             Assert.False(first.isInPlay());
             g.Step(95);
             Assert.True(first.isInPlay());
+            Assert.Equal(1, g.Level.checkBalls(g.Get<Ball[]>("BALL")));
             Assert.Equal(250, first.POS().X);
             Assert.InRange(first.POS().Y, 100, 150);
             Assert.InRange(g.Get<float>("DISPLAY"), 8f, 8.5f);
