@@ -7,7 +7,7 @@ namespace AkimboPaddles
         public override void startScript()
         {
             empty = false;
-            totalballs = 5;
+            totalballs = 6;
             masteryballs = 4;
             completionballs = 3;
             activeballs = totalballs;
