@@ -28,7 +28,7 @@ namespace AkimboPaddles
             texture = theTexture;
             screensize = SCREEN;
 
-            position = new Vector2(screensize.X / 2 - screensize.X / 2.2f * (float)Math.Cos(theta), screensize.Y / 2.8f + screensize.Y / 2.2f * (float)Math.Sin(theta));
+            position = new Vector2(screensize.X / 2 - screensize.X / 2.2f * (float)Math.Cos(theta), screensize.Y / 2.8f + screensize.X / 2.2f * (float)Math.Sin(theta));
             position.X -= 100;
             position.Y -= 30;
 
