@@ -139,47 +139,56 @@ namespace AkimboPaddles
         protected void DoLoadGame(StorageDevice storageDevice)
         {
             StorageContainer storageContainer = storageDevice.OpenContainer("AkimboPaddles");
+            try
+            {
+                //Get the path of the save game
+                string filename = Path.Combine(storageContainer.Path, "savedata1.sav");
 
-            //Get the path of the save game
-            string filename = Path.Combine(storageContainer.Path, "savedata1.sav");
+                //Check to see whether the save exists
+                if (File.Exists(filename))
+                    //Open the file
+                    using (FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate))
+                    {
+                        XmlSerializer serializer = new XmlSerializer(typeof(GameData));
 
-            //Check to see whether the save exists
-            if (File.Exists(filename))
-                //Open the file
-                using (FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate))
-                {
-                    XmlSerializer serializer = new XmlSerializer(typeof(GameData));
+                        //Read the data from the file
+                        gameData = (GameData)serializer.Deserialize(fileStream);
 
-                    //Read the data from the file
-                    gameData = (GameData)serializer.Deserialize(fileStream);
-
-                    //Close the file
-                    fileStream.Close();
-                }
-
-            //Close the storage container
-            storageContainer.Dispose();
+                        //Close the file
+                        fileStream.Close();
+                    }
+            }
+            finally
+            {
+                //Close the storage container
+                storageContainer.Dispose();
+            }
         }
 
         protected void DoSaveGame(StorageDevice storageDevice)
         {
             StorageContainer storageContainer = storageDevice.OpenContainer("AkimboPaddles");
-
-            //Get the path of the save game
-            string filename = Path.Combine(storageContainer.Path, "savedata1.sav");
-
-            //Open the file, creating it if necessary
-            using (FileStream fileStream = File.Open(filename, FileMode.Create))
+            try
             {
-                XmlSerializer serializer = new XmlSerializer(typeof(GameData));
+                //Get the path of the save game
+                string filename = Path.Combine(storageContainer.Path, "savedata1.sav");
 
-                serializer.Serialize(fileStream, gameData);
+                //Open the file, creating it if necessary
+                using (FileStream fileStream = File.Open(filename, FileMode.Create))
+                {
+                    XmlSerializer serializer = new XmlSerializer(typeof(GameData));
 
-                fileStream.Close();
+                    serializer.Serialize(fileStream, gameData);
 
+                    fileStream.Close();
+
+                }
             }
-            // Close the storage container
-            storageContainer.Dispose();
+            finally
+            {
+                // Close the storage container
+                storageContainer.Dispose();
+            }
         }
         /**************************************************************************************************
          * 
@@ -560,8 +569,8 @@ namespace AkimboPaddles
                     {
                         if (GameLoadRequested && DEVICE.IsConnected && DEVICE != null)
                         {
-                            DoLoadGame(DEVICE);
                             GameLoadRequested = false;
+                            DoLoadGame(DEVICE);
                         }
 
                         if (GameSaveRequested && result.IsCompleted && DEVICE.IsConnected)
@@ -600,7 +609,7 @@ namespace AkimboPaddles
 
                 for (int a = 0; a < 30; a++)
                 {
-                    explosionT[a] += gameTime.ElapsedGameTime.Milliseconds / 1000;
+                    explosionT[a] += gameTime.ElapsedGameTime.Milliseconds / 1000f;
                 }
 
                 if (gamestate < 10)
