@@ -74,11 +74,11 @@ namespace AkimboPaddles
             bounceTimeOut = 8;
             Vector2 distance = new Vector2(POS().X - target.POS().X, POS().Y - target.POS().Y);
             float distancemag = (float)Math.Pow(
-                    Math.Pow((double)(distance.X), 2) +
-                    Math.Pow((double)(distance.Y), 2), 0.5);
+                    Math.Pow(distance.X, 2) +
+                    Math.Pow(distance.Y, 2), 0.5);
             float magV = (float)Math.Pow(
-                    Math.Pow((double)(velocity.X), 2) +
-                    Math.Pow((double)(velocity.Y), 2), 0.5);
+                    Math.Pow(velocity.X, 2) +
+                    Math.Pow(velocity.Y, 2), 0.5);
             velocity.X = distance.X * (magV / distancemag);
             velocity.Y = distance.Y * (magV / distancemag);
         }
@@ -141,7 +141,6 @@ namespace AkimboPaddles
 
         public void Release(double paddleTheta, float power, int paddle)
         {
-            Random rand = new Random();
             caught = false;
             Vector2 fromCirclecenter;
             fromCirclecenter.X = POS().X - 400;
@@ -275,8 +274,8 @@ namespace AkimboPaddles
             if (!inPlay || !target.isInPlay())
                 return false;
             float distance = (float)Math.Pow(
-    Math.Pow((double)(POS().X - target.POS().X), 2) +
-    Math.Pow((double)(POS().Y - target.POS().Y), 2), 0.5);
+    Math.Pow(POS().X - target.POS().X, 2) +
+    Math.Pow(POS().Y - target.POS().Y, 2), 0.5);
             if (distance <= 50)
                 return true;
             return false;

@@ -1314,8 +1314,8 @@ namespace AkimboPaddles
                         iconTheta = Math.PI * 2;
                     }
                     Vector2 bonus = new Vector2();
-                    bonus.X = 140 + menuM * 105 + (float)(iconTheta / (Math.PI * 2.0)) * (float)(400 - (140 + menuM * 105));
-                    bonus.Y = 140 + menuN * 80 + (float)(iconTheta / (Math.PI * 2.0)) * (float)(300 - (140 + menuN * 80));
+                    bonus.X = 140 + menuM * 105 + (float)(iconTheta / (Math.PI * 2.0)) * (400 - (140 + menuM * 105));
+                    bonus.Y = 140 + menuN * 80 + (float)(iconTheta / (Math.PI * 2.0)) * (300 - (140 + menuN * 80));
                     if (Guide.IsTrialMode && (menuN * 6 + menuM) > 5)
                     {
                         spriteBatch.Draw(unavailable, bonus, null, Color.White, (float)iconTheta, new Vector2(200f, 150f), 0.25f + (float)(0.75 * iconTheta / (Math.PI * 2.0)), SpriteEffects.None, 1);
@@ -1641,9 +1641,7 @@ namespace AkimboPaddles
                     {
                         spriteBatch.Draw(timerPanel, new Vector2(543, 240), null, Color.White, 0f, new Vector2(200, 200), 1, SpriteEffects.None, 1);
                         LASTDISPLAY = DISPLAY;
-                        double displayImproved = Math.Ceiling(DISPLAY);
                         double secondsCountdown = Math.Ceiling(DISPLAY);
-                        double secondsDecimal = Math.Round((displayImproved - secondsCountdown) * 100);
 
                         if (secondsCountdown < 10)
                         {
@@ -1657,17 +1655,17 @@ namespace AkimboPaddles
                         //countdown logic
                         if (DISPLAY <= 3f && DISPLAY > 2f)
                         {
-                            float alphaA = (float)DISPLAY - 2;
+                            float alphaA = DISPLAY - 2;
                             spriteBatch.Draw(three, new Vector2(400, 300), null, new Color(alphaA, alphaA, alphaA), 0f, new Vector2(200, 200), alphaA / 2, SpriteEffects.None, 1);
                         }
                         if (DISPLAY <= 2 && DISPLAY > 1)
                         {
-                            float alphaB = (float)DISPLAY - 1;
+                            float alphaB = DISPLAY - 1;
                             spriteBatch.Draw(two, new Vector2(400, 300), null, new Color(alphaB, alphaB, alphaB), 0f, new Vector2(200, 200), alphaB / 2, SpriteEffects.None, 1);
                         }
                         if (DISPLAY <= 1 && DISPLAY > 0)
                         {
-                            float alphaC = (float)DISPLAY - 0;
+                            float alphaC = DISPLAY;
                             spriteBatch.Draw(one, new Vector2(400, 300), null, new Color(alphaC, alphaC, alphaC), 0f, new Vector2(200, 200), alphaC / 2, SpriteEffects.None, 1);
                         }
                     }
@@ -1806,10 +1804,7 @@ namespace AkimboPaddles
                 if (CURRENT_LEVEL.isEndurance())
                 {
                     spriteBatch.Draw(eresults, new Rectangle(0, 0, graphics.GraphicsDevice.Viewport.Width, graphics.GraphicsDevice.Viewport.Height), Color.White);
-                    double cleanDisplay = Math.Ceiling(LASTDISPLAY);
-                    double cleanSecondsRaw = Math.Ceiling(LASTDISPLAY);
-                    double pFix = Math.Round((cleanDisplay - cleanSecondsRaw) * 100);
-                    double actualSecondsLeft = cleanSecondsRaw;
+                    double actualSecondsLeft = Math.Ceiling(LASTDISPLAY);
                     if (actualSecondsLeft < 10)
                     {
                         spriteBatch.DrawString(Font2, "00:0" + Convert.ToString(actualSecondsLeft), new Vector2(340, 300), Color.White);

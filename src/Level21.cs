@@ -74,7 +74,7 @@ namespace AkimboPaddles
                 complete = true;
                 TIME = 0;
             }
-            return (float)blows;
+            return blows;
         }
     }
 }

@@ -36,7 +36,7 @@ namespace AkimboPaddles
                 complete = true;
                 TIME = 0;
             }
-            return (float)((timeLimit - TIME) / 1000);
+            return (timeLimit - TIME) / 1000;
         }
     }
 }

@@ -56,7 +56,7 @@ namespace AkimboPaddles
                 complete = true;
                 TIME = 0;
             }
-            return (float)TIME/1000;
+            return TIME/1000;
         }
     }
 }

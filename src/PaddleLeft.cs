@@ -107,7 +107,7 @@ namespace AkimboPaddles
 
             gear1.Draw(gameTime);
             gear2.Draw(gameTime);
-            spriteBatch.Draw(texture, position, null, Color.White, -theta + (float)Math.PI / 2, new Vector2(WIDTH / 2, HEIGHT / 2), 0.5f, SpriteEffects.None, (float)0);
+            spriteBatch.Draw(texture, position, null, Color.White, -theta + (float)Math.PI / 2, new Vector2(WIDTH / 2, HEIGHT / 2), 0.5f, SpriteEffects.None, 0);
 
             base.Draw(gameTime);
         }
