@@ -76,7 +76,7 @@ namespace AkimboPaddles
         bool GameLoadRequested;
 
         //sounds
-        SoundEffect test;
+        SoundEffect soundEffect;
         SoundEffectInstance blackwings, trolls, bounce, blow, god;
 
         //saved game data
@@ -204,28 +204,28 @@ namespace AkimboPaddles
 
             gameData = new GameData();
 
-            test = Content.Load<SoundEffect>("Black Wings");
-            blackwings = test.CreateInstance();
+            soundEffect = Content.Load<SoundEffect>("Black Wings");
+            blackwings = soundEffect.CreateInstance();
             blackwings.IsLooped = true;
             blackwings.Volume = .55f;
 
-            test = Content.Load<SoundEffect>("trolls");
-            trolls = test.CreateInstance();
+            soundEffect = Content.Load<SoundEffect>("trolls");
+            trolls = soundEffect.CreateInstance();
             trolls.IsLooped = true;
             trolls.Volume = .30f;
 
-            test = Content.Load<SoundEffect>("bounce");
-            bounce = test.CreateInstance();
+            soundEffect = Content.Load<SoundEffect>("bounce");
+            bounce = soundEffect.CreateInstance();
             bounce.IsLooped = false;
             bounce.Volume = 1f;
 
-            test = Content.Load<SoundEffect>("blow");
-            blow = test.CreateInstance();
+            soundEffect = Content.Load<SoundEffect>("blow");
+            blow = soundEffect.CreateInstance();
             blow.IsLooped = false;
             blow.Volume = 1f;
 
-            test = Content.Load<SoundEffect>("godofwar");
-            god = test.CreateInstance();
+            soundEffect = Content.Load<SoundEffect>("godofwar");
+            god = soundEffect.CreateInstance();
             god.IsLooped = true;
             god.Volume = .3f;
 
@@ -384,7 +384,7 @@ namespace AkimboPaddles
         /// </summary>
         protected override void UnloadContent()
         {
-            test.Dispose();
+            soundEffect.Dispose();
             blackwings.Dispose();
             trolls.Dispose();
             bounce.Dispose();
@@ -1313,18 +1313,18 @@ namespace AkimboPaddles
                     {
                         iconTheta = Math.PI * 2;
                     }
-                    Vector2 bonus = new Vector2();
-                    bonus.X = 140 + menuM * 105 + (float)(iconTheta / (Math.PI * 2.0)) * (400 - (140 + menuM * 105));
-                    bonus.Y = 140 + menuN * 80 + (float)(iconTheta / (Math.PI * 2.0)) * (300 - (140 + menuN * 80));
+                    Vector2 iconPosition = new Vector2();
+                    iconPosition.X = 140 + menuM * 105 + (float)(iconTheta / (Math.PI * 2.0)) * (400 - (140 + menuM * 105));
+                    iconPosition.Y = 140 + menuN * 80 + (float)(iconTheta / (Math.PI * 2.0)) * (300 - (140 + menuN * 80));
                     if (Guide.IsTrialMode && (menuN * 6 + menuM) > 5)
                     {
-                        spriteBatch.Draw(unavailable, bonus, null, Color.White, (float)iconTheta, new Vector2(200f, 150f), 0.25f + (float)(0.75 * iconTheta / (Math.PI * 2.0)), SpriteEffects.None, 1);
+                        spriteBatch.Draw(unavailable, iconPosition, null, Color.White, (float)iconTheta, new Vector2(200f, 150f), 0.25f + (float)(0.75 * iconTheta / (Math.PI * 2.0)), SpriteEffects.None, 1);
                     }
                     else
                     {
-                        spriteBatch.Draw(levelIcon[(menuN * 6 + menuM)], bonus, null, Color.White, (float)iconTheta, new Vector2(200f, 150f), 0.25f + (float)(0.75 * iconTheta / (Math.PI * 2.0)), SpriteEffects.None, 1);
+                        spriteBatch.Draw(levelIcon[(menuN * 6 + menuM)], iconPosition, null, Color.White, (float)iconTheta, new Vector2(200f, 150f), 0.25f + (float)(0.75 * iconTheta / (Math.PI * 2.0)), SpriteEffects.None, 1);
                     }
-                    spriteBatch.Draw(iconFrame, bonus, null, Color.White, (float)iconTheta, new Vector2(200f, 150f), 0.25f + (float)(0.75 * iconTheta / (Math.PI * 2.0)), SpriteEffects.None, 1);
+                    spriteBatch.Draw(iconFrame, iconPosition, null, Color.White, (float)iconTheta, new Vector2(200f, 150f), 0.25f + (float)(0.75 * iconTheta / (Math.PI * 2.0)), SpriteEffects.None, 1);
                     if (iconTheta >= (Math.PI * 2))
                     {
                         spriteBatch.DrawString(Font1, "Press A to begin level", new Vector2(350, 160), Color.White);
